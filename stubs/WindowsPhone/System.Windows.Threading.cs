@@ -1,0 +1,74 @@
+// Stands in for the Windows Phone 8 runtime: the app's one dispatcher, whose queue the host runs.
+using System.Collections.Generic;
+using System.Threading;
+
+namespace System.Windows.Threading
+{
+    public sealed class Dispatcher
+    {
+        private readonly Queue<Action> queue = new Queue<Action>();
+        private bool woken;
+
+        /// <summary>
+        /// Queues the work from any thread; the host runs it in order.
+        /// </summary>
+        public void BeginInvoke(Action a)
+        {
+            lock (queue)
+            {
+                queue.Enqueue(a);
+                Monitor.PulseAll(queue);
+            }
+        }
+
+        /// <summary>
+        /// Runs the queue until it is empty, work queued meanwhile included; returns how much ran.
+        /// </summary>
+        internal int Run()
+        {
+            int ran = 0;
+            while (true)
+            {
+                Action next;
+                lock (queue)
+                {
+                    if (queue.Count == 0)
+                        return ran;
+                    next = queue.Dequeue();
+                }
+                next();
+                ran++;
+            }
+        }
+
+        /// <summary>
+        /// Waits until work is queued or Wake is called; false when the time ran out first.
+        /// </summary>
+        internal bool Wait(int millisecondsTimeout)
+        {
+            lock (queue)
+            {
+                while (queue.Count == 0 && !woken)
+                    if (!Monitor.Wait(queue, millisecondsTimeout))
+                        return false;
+                woken = false;
+                return true;
+            }
+        }
+
+        internal void Wake()
+        {
+            lock (queue)
+            {
+                woken = true;
+                Monitor.PulseAll(queue);
+            }
+        }
+
+        internal void Clear()
+        {
+            lock (queue)
+                queue.Clear();
+        }
+    }
+}
