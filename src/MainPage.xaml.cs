@@ -56,9 +56,10 @@ namespace TwinsLand
         /// </summary>
         protected override void OnNavigatedTo(System.Windows.Navigation.NavigationEventArgs e)
         {
-            // Each time the menu is shown, the page below it is dropped from the back stack, so
+            // Each time the menu is shown, every page below it is dropped from the back stack, so
             // Back cannot return to a finished page.
-            this.NavigationService.RemoveBackEntry();
+            while (this.NavigationService.CanGoBack)
+                this.NavigationService.RemoveBackEntry();
             // Any value other than "Eng" gets Azerbaijani labels, including null before the
             // settings page has assigned a language.
             if (Parameters.lang == "Eng")//Əgər dil peremetrinin dəyəri "Eng"-dirsə

@@ -18,6 +18,8 @@ namespace System.Windows.Navigation
             return true;
         }
 
+        public bool CanGoBack => frame.BackStack.Count > 0;
+
         /// <summary>
         /// Drops the newest back-stack entry; does nothing on an empty stack.
         /// </summary>

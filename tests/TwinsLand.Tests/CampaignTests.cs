@@ -32,6 +32,8 @@ namespace TwinsLand.Tests
 
             Host.Back();
             Assert.IsType<MainPage>(Host.Page);
+            Host.Back();
+            Assert.True(Host.Exited);
         }
 
         [Theory]
