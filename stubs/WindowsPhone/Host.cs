@@ -159,7 +159,7 @@ namespace WindowsPhone
         {
             if (later.VisualParent is not Grid || !Drawn(later))
                 return false;
-            var cell = new[] { Grid.RowProperty, Grid.ColumnProperty, Grid.RowSpanProperty, Grid.ColumnSpanProperty };
+            var cell = new[] { Grid.RowProperty, Grid.ColumnProperty, Grid.RowSpanProperty };
             if (cell.Any(dp => !Equals(later.GetValue(dp), earlier.GetValue(dp))))
                 return false;
             var paint = (later as Panel)?.Background ?? (later as System.Windows.Shapes.Path)?.Fill;

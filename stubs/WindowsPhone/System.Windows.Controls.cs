@@ -62,7 +62,6 @@ namespace System.Windows.Controls
         public static readonly DependencyProperty RowProperty = new DependencyProperty(typeof(int));
         public static readonly DependencyProperty ColumnProperty = new DependencyProperty(typeof(int));
         public static readonly DependencyProperty RowSpanProperty = new DependencyProperty(typeof(int), 1);
-        public static readonly DependencyProperty ColumnSpanProperty = new DependencyProperty(typeof(int), 1);
 
         public List<RowDefinition> RowDefinitions { get; } = new List<RowDefinition>();
         public List<ColumnDefinition> ColumnDefinitions { get; } = new List<ColumnDefinition>();
@@ -97,7 +96,7 @@ namespace System.Windows.Controls
     public class MediaElement : FrameworkElement
     {
         public Uri Source { get; set; }
-        public bool AutoPlay { get; set; } = true;
+        public bool AutoPlay { get; set; }
 
         /// <summary>
         /// Reports the sound on the host's output.

@@ -9,9 +9,9 @@ namespace System.Windows.Media
 
     public struct Color
     {
-        public byte A, R, G, B;
+        internal byte A, R, G, B;
 
-        public static Color FromArgb(byte a, byte r, byte g, byte b) => new Color { A = a, R = r, G = g, B = b };
+        internal static Color FromArgb(byte a, byte r, byte g, byte b) => new Color { A = a, R = r, G = g, B = b };
     }
 
     public static class Colors
