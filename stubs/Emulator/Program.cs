@@ -1,9 +1,11 @@
-// Stands in for the phone itself: starts TwinsLand at its manifest's page, prints the screen whenever
-// the queue has run, and takes the lines "tap <number or name>", "back" and "rotate <PageOrientation>".
+// Stands in for the phone itself: starts TwinsLand at its manifest's page, prints the screen after
+// each pass of the queue when it has changed, and takes the lines "tap <number or name>", "back"
+// and "rotate <PageOrientation>".
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text;
 using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
@@ -13,11 +15,15 @@ using WindowsPhone;
 
 var lines = new ConcurrentQueue<string>();
 var tappable = new List<UIElement>();
+string last = null;
 
+// Prints the screen unless it is the one printed last; runs after each pass of the queue too.
 void Print()
 {
+    if (Host.Exited)
+        return;
     tappable.Clear();
-    Console.WriteLine($"== {Host.Page.GetType().Name} ({Host.Page.Orientation}) ==");
+    var screen = new StringBuilder($"== {Host.Page.GetType().Name} ({Host.Page.Orientation}) ==\n");
     foreach (var (element, depth, canTap) in Host.Screen())
     {
         if (canTap)
@@ -28,10 +34,13 @@ void Print()
         line += Host.Picture(element) is string picture ? " " + picture : "";
         if ((element as TextBlock)?.Foreground is SolidColorBrush brush)
             line += " (" + typeof(Colors).GetProperties().FirstOrDefault(p => p.GetValue(null).Equals(brush.Color))?.Name + ")";
-        Console.WriteLine(line);
+        screen.AppendLine(line);
     }
+    if (screen.ToString() != last)
+        Console.Write(last = screen.ToString());
 }
 
+Host.AfterPass = Print;
 Host.Start(new TwinsLand.App());
 Print();
 new Thread(() =>
@@ -50,8 +59,7 @@ while (!Host.Exited)
 {
     if (lines.IsEmpty)
         Host.WaitForWork(Timeout.Infinite);
-    if (Host.RunQueue() > 0)
-        Print();
+    Host.RunQueue();
     if (!lines.TryDequeue(out string command))
         continue;
     if (command == null)
@@ -74,8 +82,7 @@ while (!Host.Exited)
         Console.WriteLine("commands: tap <number or name>, back, rotate <PageOrientation>");
         continue;
     }
-    if (!Host.Exited)
-        Print();
+    Print();
 }
 if (Host.Exited)
     Console.WriteLine("(the app has exited)");

@@ -38,7 +38,12 @@ namespace WindowsPhone
             RunQueue();
         }
 
-        public static int RunQueue() => Deployment.Current.Dispatcher.Run();
+        /// <summary>
+        /// Called after each pass of the queue, when the screen can be drawn.
+        /// </summary>
+        public static Action AfterPass { get; set; }
+
+        public static int RunQueue() => Deployment.Current.Dispatcher.Run(AfterPass);
 
         /// <summary>
         /// Waits until work is queued (a timer's, say) or Wake is called.

@@ -22,22 +22,28 @@ namespace System.Windows.Threading
         }
 
         /// <summary>
-        /// Runs the queue until it is empty, work queued meanwhile included; returns how much ran.
+        /// Runs the queue in passes until it is empty: each pass runs the work queued before it
+        /// began, then calls afterPass; returns how much ran.
         /// </summary>
-        internal int Run()
+        internal int Run(Action afterPass)
         {
             int ran = 0;
             while (true)
             {
-                Action next;
+                int pass;
                 lock (queue)
+                    pass = queue.Count;
+                if (pass == 0)
+                    return ran;
+                for (int i = 0; i < pass; i++)
                 {
-                    if (queue.Count == 0)
-                        return ran;
-                    next = queue.Dequeue();
+                    Action next;
+                    lock (queue)
+                        next = queue.Dequeue();
+                    next();
+                    ran++;
                 }
-                next();
-                ran++;
+                afterPass?.Invoke();
             }
         }
 
