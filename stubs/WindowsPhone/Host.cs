@@ -43,7 +43,7 @@ namespace WindowsPhone
         /// </summary>
         public static Action AfterPass { get; set; }
 
-        public static int RunQueue() => Deployment.Current.Dispatcher.Run(AfterPass);
+        public static void RunQueue() => Deployment.Current.Dispatcher.Run(AfterPass);
 
         /// <summary>
         /// Waits until work is queued (a timer's, say) or Wake is called.

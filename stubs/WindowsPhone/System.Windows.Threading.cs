@@ -23,25 +23,23 @@ namespace System.Windows.Threading
 
         /// <summary>
         /// Runs the queue in passes until it is empty: each pass runs the work queued before it
-        /// began, then calls afterPass; returns how much ran.
+        /// began, then calls afterPass.
         /// </summary>
-        internal int Run(Action afterPass)
+        internal void Run(Action afterPass)
         {
-            int ran = 0;
             while (true)
             {
                 int pass;
                 lock (queue)
                     pass = queue.Count;
                 if (pass == 0)
-                    return ran;
+                    return;
                 for (int i = 0; i < pass; i++)
                 {
                     Action next;
                     lock (queue)
                         next = queue.Dequeue();
                     next();
-                    ran++;
                 }
                 afterPass?.Invoke();
             }
