@@ -1,6 +1,6 @@
 // Stands in for the phone itself: starts TwinsLand at its manifest's page, prints the screen after
-// each pass of the queue when it has changed, and takes the lines "tap <number or name>", "back"
-// and "rotate <PageOrientation>".
+// each pass of the queue when it has changed, and takes the lines "tap <number or name>", "back",
+// "away" and "rotate <PageOrientation>".
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -75,11 +75,13 @@ while (!Host.Exited)
     }
     else if (words.Length == 1 && words[0] == "back")
         Host.Back();
+    else if (words.Length == 1 && words[0] == "away")
+        Host.SwitchAwayAndBack();
     else if (words.Length == 2 && words[0] == "rotate" && Enum.TryParse(words[1], out PageOrientation orientation))
         Host.Rotate(orientation);
     else
     {
-        Console.WriteLine("commands: tap <number or name>, back, rotate <PageOrientation>");
+        Console.WriteLine("commands: tap <number or name>, back, away, rotate <PageOrientation>");
         continue;
     }
     Print();

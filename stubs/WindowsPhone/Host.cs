@@ -85,6 +85,17 @@ namespace WindowsPhone
             RunQueue();
         }
 
+        /// <summary>
+        /// The user leaves the app (the Start key, a call, the lock screen) and comes back to it:
+        /// the same page is navigated from, then to again.
+        /// </summary>
+        public static void SwitchAwayAndBack()
+        {
+            Page.OnNavigatedFrom(new System.Windows.Navigation.NavigationEventArgs());
+            Page.OnNavigatedTo(new System.Windows.Navigation.NavigationEventArgs());
+            RunQueue();
+        }
+
         public static void Rotate(PageOrientation orientation)
         {
             Page.RaiseOrientationChanged(orientation);
