@@ -41,6 +41,17 @@ namespace TwinsLand
         /// </summary>
         protected override void OnNavigatedTo(System.Windows.Navigation.NavigationEventArgs e)
         {
+            // Coming back to this page (the app was left and resumed) keeps its board, counts and
+            // balloons; only the magic sound's player, removed on leaving, is added again.
+            if (blns.Count > 0)
+            {
+                base.OnNavigatedTo(e);
+                this.mediaElementMagic = new MediaElement();
+                this.mediaElementMagic.AutoPlay = false;
+                this.mediaElementMagic.Source = new Uri("/Twinsland;component/Sounds/magic.mp3", UriKind.Relative);
+                LayoutRoot.Children.Add(this.mediaElementMagic);
+                return;
+            }
             ContentPanel.Visibility = System.Windows.Visibility.Visible;
             StackPanelRestart.Visibility = System.Windows.Visibility.Collapsed;
             StackPanelNextLevel.Visibility = System.Windows.Visibility.Collapsed;
@@ -401,7 +412,7 @@ namespace TwinsLand
 
 
         /// <summary>
-        /// Only zeroed when the page is constructed, so DoItIForMe must run once per page instance.
+        /// Only zeroed when the page is constructed, so DoItIForMe runs once per page instance.
         /// </summary>
         private int count = 0;//collapsed image sayisi
         /// <summary>

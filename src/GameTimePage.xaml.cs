@@ -44,6 +44,9 @@ namespace TwinsLand
         protected override void OnNavigatedTo(NavigationEventArgs e)
         {
             base.OnNavigatedTo(e);
+            // Only the first arrival deals; coming back to the page (the app was left and resumed)
+            // keeps its cards.
+            bool dealt = theme != string.Empty;
             string val;
             if (NavigationContext.QueryString.TryGetValue("Theme", out val))
             {
@@ -62,7 +65,8 @@ namespace TwinsLand
                 TextBlockPlayer1Name.Text = "Player 1";
                 TextBlockPlayer2Name.Text = "Player 2";
             }
-            FillGrids();
+            if (!dealt)
+                FillGrids();
         }
         /// <summary>
         /// Deals 14 pairs onto the grids of ContentPanel: each pass picks one unused picture number

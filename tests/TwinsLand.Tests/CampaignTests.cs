@@ -67,6 +67,7 @@ namespace TwinsLand.Tests
             var cards = Phone.Cards();
 
             Phone.Miss();
+            Host.SwitchAwayAndBack();
             Assert.Equal(6, Phone.Cards().Count);
             Assert.Equal(2, Balloons());
 

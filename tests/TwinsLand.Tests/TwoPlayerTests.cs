@@ -52,6 +52,9 @@ namespace TwinsLand.Tests
             Assert.Equal("1", Text("TextBlockPLayer1"));
             Assert.Contains("♪ /Sounds/Magic.mp3", output.ToString());
             Assert.Equal(26, Phone.Cards().Count);
+            var dealt = Phone.Cards();
+            Host.SwitchAwayAndBack();
+            Assert.Equal(dealt, Phone.Cards());
 
             var turned = Phone.Cards()[0].Back;
             Host.Tap(turned);
