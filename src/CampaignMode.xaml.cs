@@ -608,6 +608,7 @@ namespace TwinsLand
 
         protected override void OnBackKeyPress(System.ComponentModel.CancelEventArgs e)
         {
+            e.Cancel = true;
             this.NavigationService.Navigate(new Uri("/MainPage.xaml", UriKind.Relative));
         }
         
