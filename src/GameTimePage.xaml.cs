@@ -392,12 +392,14 @@ namespace TwinsLand
                 
                 TextBlockPlayer1Name.FontWeight = FontWeights.Bold;
                 TextBlockPlayer1Name.Foreground = new SolidColorBrush(Colors.Yellow);
+                TextBlockPlayer2Name.FontWeight = FontWeights.Normal;
                 TextBlockPlayer2Name.Foreground = new SolidColorBrush(Colors.White);
             }
             else if(currplayer == 2)
             {
                 TextBlockPlayer2Name.FontWeight = FontWeights.Bold;
                 TextBlockPlayer2Name.Foreground = new SolidColorBrush(Colors.Yellow);
+                TextBlockPlayer1Name.FontWeight = FontWeights.Normal;
                 TextBlockPlayer1Name.Foreground = new SolidColorBrush(Colors.White);
             }
         }
