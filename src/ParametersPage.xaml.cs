@@ -62,15 +62,10 @@ namespace TwinsLand
         private void imageAze_Tap(object sender, System.Windows.Input.GestureEventArgs e)
         {
             Parameters.lang = "Aze";
-            ImageBrush brush = new ImageBrush();
-            // The brush only holds the BitmapImage, and the Image control receives the bitmap
-            // directly. The Azerbaijani choice uses the Aze/Eng pair, and the English choice uses
-            // the "2" pair.
-            brush.ImageSource = new BitmapImage(new Uri("ImagesForApp/Aze.png", UriKind.Relative));
-            imageAze.Source = brush.ImageSource;
-            brush = new ImageBrush();
-            brush.ImageSource = new BitmapImage(new Uri("ImagesForApp/Eng.png", UriKind.Relative));
-            imageEng.Source = brush.ImageSource;
+            // The Azerbaijani choice uses the Aze/Eng pair, and the English choice uses the "2"
+            // pair.
+            imageAze.Source = new BitmapImage(new Uri("ImagesForApp/Aze.png", UriKind.Relative));
+            imageEng.Source = new BitmapImage(new Uri("ImagesForApp/Eng.png", UriKind.Relative));
             // The player images have per-language files, so switching language redraws them. The
             // current player count is kept.
             if (Parameters.spormp == 2)
@@ -84,12 +79,8 @@ namespace TwinsLand
         private void imageEng_Tap(object sender, System.Windows.Input.GestureEventArgs e)
         {
             Parameters.lang = "Eng";
-            ImageBrush brush = new ImageBrush();
-            brush.ImageSource = new BitmapImage(new Uri("ImagesForApp/Aze2.png", UriKind.Relative));
-            imageAze.Source = brush.ImageSource;
-            brush = new ImageBrush();
-            brush.ImageSource = new BitmapImage(new Uri("ImagesForApp/Eng2.png", UriKind.Relative));
-            imageEng.Source = brush.ImageSource;
+            imageAze.Source = new BitmapImage(new Uri("ImagesForApp/Aze2.png", UriKind.Relative));
+            imageEng.Source = new BitmapImage(new Uri("ImagesForApp/Eng2.png", UriKind.Relative));
             if (Parameters.spormp == 2)
                 imageTwoPlayer_Tap(null, null);
             else
@@ -103,12 +94,8 @@ namespace TwinsLand
             // The sound handlers change only the sound value and its two images. Language and
             // player count are left as they are.
             Parameters.sound = "On";
-            ImageBrush brush = new ImageBrush();
-            brush.ImageSource = new BitmapImage(new Uri("ImagesForApp/on.png", UriKind.Relative));
-            imageOn.Source = brush.ImageSource;
-            brush = new ImageBrush();
-            brush.ImageSource = new BitmapImage(new Uri("ImagesForApp/off.png", UriKind.Relative));
-            imageOff.Source = brush.ImageSource;
+            imageOn.Source = new BitmapImage(new Uri("ImagesForApp/on.png", UriKind.Relative));
+            imageOff.Source = new BitmapImage(new Uri("ImagesForApp/off.png", UriKind.Relative));
         }
         /// <summary>
         /// İmage-ə toxunub səsi söndürdükdə baş verəcək hadisə
@@ -116,12 +103,8 @@ namespace TwinsLand
         private void imageOff_Tap(object sender, System.Windows.Input.GestureEventArgs e)
         {
             Parameters.sound = "Off";
-            ImageBrush brush = new ImageBrush();
-            brush.ImageSource = new BitmapImage(new Uri("ImagesForApp/on2.png", UriKind.Relative));
-            imageOn.Source = brush.ImageSource;
-            brush = new ImageBrush();
-            brush.ImageSource = new BitmapImage(new Uri("ImagesForApp/off2.png", UriKind.Relative));
-            imageOff.Source = brush.ImageSource;
+            imageOn.Source = new BitmapImage(new Uri("ImagesForApp/on2.png", UriKind.Relative));
+            imageOff.Source = new BitmapImage(new Uri("ImagesForApp/off2.png", UriKind.Relative));
         }
         /// <summary>
         /// İmage-ə toxunub 1 nəfərlik oyunu seçdikdə baş verəcək hadisə
@@ -130,26 +113,17 @@ namespace TwinsLand
         {
             // The value is stored before the images are chosen.
             Parameters.spormp = 1;
-            ImageBrush brush;
             // Only the exact value "Aze" gets Azerbaijani images. Any other value, null included,
             // gets the English files.
             if (Parameters.lang == "Aze")
             {
-                brush = new ImageBrush();
-                brush.ImageSource = new BitmapImage(new Uri("ImagesForApp/1oyuncu.png", UriKind.Relative));
-                imageOnePlayer.Source = brush.ImageSource;
-                brush = new ImageBrush();
-                brush.ImageSource = new BitmapImage(new Uri("ImagesForApp/2oyuncuoff.png", UriKind.Relative));
-                imageTwoPlayer.Source = brush.ImageSource;
+                imageOnePlayer.Source = new BitmapImage(new Uri("ImagesForApp/1oyuncu.png", UriKind.Relative));
+                imageTwoPlayer.Source = new BitmapImage(new Uri("ImagesForApp/2oyuncuoff.png", UriKind.Relative));
             }
             else
             {
-                brush = new ImageBrush();
-                brush.ImageSource = new BitmapImage(new Uri("ImagesForApp/1playeron.png", UriKind.Relative));
-                imageOnePlayer.Source = brush.ImageSource;
-                brush = new ImageBrush();
-                brush.ImageSource = new BitmapImage(new Uri("ImagesForApp/2playeroff.png", UriKind.Relative));
-                imageTwoPlayer.Source = brush.ImageSource;
+                imageOnePlayer.Source = new BitmapImage(new Uri("ImagesForApp/1playeron.png", UriKind.Relative));
+                imageTwoPlayer.Source = new BitmapImage(new Uri("ImagesForApp/2playeroff.png", UriKind.Relative));
             }
         }
         /// <summary>
@@ -158,26 +132,17 @@ namespace TwinsLand
         private void imageTwoPlayer_Tap(object sender, System.Windows.Input.GestureEventArgs e)
         {
             Parameters.spormp = 2;
-            ImageBrush brush;
             // This uses the same language test as the one-player handler, so the two image pairs
             // always follow the same language rule.
             if (Parameters.lang == "Aze")
             {
-                brush = new ImageBrush();
-                brush.ImageSource = new BitmapImage(new Uri("ImagesForApp/1oyuncuOff.png", UriKind.Relative));
-                imageOnePlayer.Source = brush.ImageSource;
-                brush = new ImageBrush();
-                brush.ImageSource = new BitmapImage(new Uri("ImagesForApp/2oyuncuon.png", UriKind.Relative));
-                imageTwoPlayer.Source = brush.ImageSource;
+                imageOnePlayer.Source = new BitmapImage(new Uri("ImagesForApp/1oyuncuOff.png", UriKind.Relative));
+                imageTwoPlayer.Source = new BitmapImage(new Uri("ImagesForApp/2oyuncuon.png", UriKind.Relative));
             }
             else
             {
-                brush = new ImageBrush();
-                brush.ImageSource = new BitmapImage(new Uri("ImagesForApp/1playerOff.png", UriKind.Relative));
-                imageOnePlayer.Source = brush.ImageSource;
-                brush = new ImageBrush();
-                brush.ImageSource = new BitmapImage(new Uri("ImagesForApp/2playerOn.png", UriKind.Relative));
-                imageTwoPlayer.Source = brush.ImageSource;
+                imageOnePlayer.Source = new BitmapImage(new Uri("ImagesForApp/1playerOff.png", UriKind.Relative));
+                imageTwoPlayer.Source = new BitmapImage(new Uri("ImagesForApp/2playerOn.png", UriKind.Relative));
             }
         }
     }
