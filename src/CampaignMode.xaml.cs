@@ -36,7 +36,7 @@ namespace TwinsLand
         }
 
         /// <summary>
-        /// Sets up the board for Parameters.level. DoItIForMe must run before FillGrids, because it
+        /// Sets up the board for Parameters.level. LayOutBoard must run before FillGrids, because it
         /// marks the hidden slots and fills blns, and balonsayi is read from blns afterwards.
         /// </summary>
         protected override void OnNavigatedTo(System.Windows.Navigation.NavigationEventArgs e)
@@ -55,7 +55,7 @@ namespace TwinsLand
             ContentPanel.Visibility = System.Windows.Visibility.Visible;
             StackPanelRestart.Visibility = System.Windows.Visibility.Collapsed;
             StackPanelNextLevel.Visibility = System.Windows.Visibility.Collapsed;
-            // Cleared before DoItIForMe, which seeds it with the hidden slots so FillGrids never
+            // Cleared before LayOutBoard, which seeds it with the hidden slots so FillGrids never
             // deals a card into them.
             RandomGrids = new List<int>();
             blns = new System.Collections.Generic.List<System.Windows.Controls.Image>();
@@ -80,7 +80,7 @@ namespace TwinsLand
                 int GridsWidth = 100;
                 var collapsedRows = new List<int> { 0, 1 };
                 var collapsedCols = new List<int>() { 0 };
-                DoItIForMe(row0_Height, row1_Height, row2_Height,
+                LayOutBoard(row0_Height, row1_Height, row2_Height,
                     row3_Height, column0_width, column1_width,
                     column2_width, column3_width, column4_width,
                     column5_width, column6_width, GridsHeight,
@@ -108,7 +108,7 @@ namespace TwinsLand
                 int GridsWidth = 105;
                 var collapsedRows = new List<int> { 0 };
                 var collapsedCols = new List<int>() { 6 };
-                DoItIForMe(row0_Height, row1_Height, row2_Height,
+                LayOutBoard(row0_Height, row1_Height, row2_Height,
                 row3_Height, column0_width, column1_width,
                 column2_width, column3_width, column4_width,
                 column5_width, column6_width, GridsHeight,
@@ -136,7 +136,7 @@ namespace TwinsLand
                 int GridsWidth = 90;
                 var collapsedRows = new List<int> { };
                 var collapsedCols = new List<int>() { };
-                DoItIForMe(row0_Height, row1_Height, row2_Height,
+                LayOutBoard(row0_Height, row1_Height, row2_Height,
                 row3_Height, column0_width, column1_width,
                 column2_width, column3_width, column4_width,
                 column5_width, column6_width, GridsHeight,
@@ -165,7 +165,7 @@ namespace TwinsLand
                 int GridsWidth = 140;
                 var collapsedRows = new List<int> { 0, 1 };
                 var collapsedCols = new List<int>() { 0, 4, 5, 6 };
-                DoItIForMe(row0_Height, row1_Height, row2_Height,
+                LayOutBoard(row0_Height, row1_Height, row2_Height,
                     row3_Height, column0_width, column1_width,
                     column2_width, column3_width, column4_width,
                     column5_width, column6_width, GridsHeight,
@@ -194,7 +194,7 @@ namespace TwinsLand
                 int GridsWidth = 140;
                 var collapsedRows = new List<int> { 0, 1 };
                 var collapsedCols = new List<int>() { 0, 4, 5, 6 };
-                DoItIForMe(row0_Height, row1_Height, row2_Height,
+                LayOutBoard(row0_Height, row1_Height, row2_Height,
                     row3_Height, column0_width, column1_width,
                     column2_width, column3_width, column4_width,
                     column5_width, column6_width, GridsHeight,
@@ -233,50 +233,50 @@ namespace TwinsLand
         {
             List<string> usedNumbers = new List<string>();
             var AllGrids = GetLogicalChildCollection<Grid>(ContentPanel);
-            string x = "";
-            Random language = new Random();
-            // Picks 1 to 8. Each branch then replaces languageDeger with the exclusive upper bound
+            string theme = "";
+            Random themeRandom = new Random();
+            // Picks 1 to 8. Each branch then replaces themeValue with the exclusive upper bound
             // of that theme's image numbers.
-            int languageDeger = language.Next(1, 9);
-            if (languageDeger == 1)
+            int themeValue = themeRandom.Next(1, 9);
+            if (themeValue == 1)
             {
-                languageDeger = 21;
-                x = "Football";
+                themeValue = 21;
+                theme = "Football";
             }
-            else if (languageDeger == 2)
+            else if (themeValue == 2)
             {
-                languageDeger = 18;
-                x = "GameHeros";
+                themeValue = 18;
+                theme = "GameHeros";
             }
-            else if (languageDeger == 3)
+            else if (themeValue == 3)
             {
-                languageDeger = 18;
-                x = "SuperHeros";
+                themeValue = 18;
+                theme = "SuperHeros";
             }
-            else if (languageDeger == 4)
+            else if (themeValue == 4)
             {
-                languageDeger = 19;
-                x = "Movies";
+                themeValue = 19;
+                theme = "Movies";
             }
-            else if (languageDeger == 5)
+            else if (themeValue == 5)
             {
-                languageDeger = 21;
-                x = "Symbols";
+                themeValue = 21;
+                theme = "Symbols";
             }
-            else if (languageDeger == 6)
+            else if (themeValue == 6)
             {
-                languageDeger = 20;
-                x = "SeaAnimals";
+                themeValue = 20;
+                theme = "SeaAnimals";
             }
-            else if (languageDeger == 7)
+            else if (themeValue == 7)
             {
-                languageDeger = 20;
-                x = "Butterflies";
+                themeValue = 20;
+                theme = "Butterflies";
             }
-            else if (languageDeger == 8)
+            else if (themeValue == 8)
             {
-                languageDeger = 21;
-                x = "Logos";
+                themeValue = 21;
+                theme = "Logos";
             }
 
             // Runs once per pair. For example, at level 1 (28 - 22) = 6 gives i = 0, 2, 4, which
@@ -287,10 +287,10 @@ namespace TwinsLand
                 int number;
                 while (true)
                 {
-                    // Gives 1 to languageDeger - 1. usedNumbers keeps every pair's image distinct.
+                    // Gives 1 to themeValue - 1. usedNumbers keeps every pair's image distinct.
                     // A theme with fewer images than pairs would never leave this loop. Level 4
                     // needs 14, and the smallest range is 1 to 17.
-                    number = rnd.Next(1, languageDeger);
+                    number = rnd.Next(1, themeValue);
 
                     if (!usedNumbers.Contains(number.ToString()))
                     {
@@ -311,7 +311,7 @@ namespace TwinsLand
                     }
                 }
                 ImageBrush front = new ImageBrush();
-                front.ImageSource = new BitmapImage(new Uri("/Twinsland;component/ImagesForCards/"+x+"/" + number + ".png", UriKind.Relative));
+                front.ImageSource = new BitmapImage(new Uri("/Twinsland;component/ImagesForCards/" + theme + "/" + number + ".png", UriKind.Relative));
                 front.Stretch = Stretch.Fill;
                 Grid gridni = FindName("grid" + num) as Grid;
                 gridni.Background = front;
@@ -328,7 +328,7 @@ namespace TwinsLand
                     }
                 }
                 ImageBrush back = new ImageBrush();
-                back.ImageSource = new BitmapImage(new Uri("/Twinsland;component/ImagesForCards/" + x+"/" + number + ".png", UriKind.Relative));
+                back.ImageSource = new BitmapImage(new Uri("/Twinsland;component/ImagesForCards/" + theme + "/" + number + ".png", UriKind.Relative));
                 back.Stretch = Stretch.Fill;
                 Grid anotherGridni = FindName("grid" + anotherNum) as Grid;
                 anotherGridni.Background = front;
@@ -341,7 +341,7 @@ namespace TwinsLand
         /// Sizes rows, columns and cards for a level. It hides cards in collapsed rows or columns,
         /// counts them in count, and shows one balloon per remaining pair.
         /// </summary>
-        public void DoItIForMe(int row0_Height, int row1_Height,
+        public void LayOutBoard(int row0_Height, int row1_Height,
             int row2_Height, int row3_Height, int column0_width, int column1_width,
             int column2_width, int column3_width, int column4_width,
             int column5_width, int column6_width, int GridsHeight,
@@ -358,8 +358,8 @@ namespace TwinsLand
             column4.Width = new GridLength(column4_width);
             column5.Width = new GridLength(column5_width);
             column6.Width = new GridLength(column6_width);
-            var AllfCardF = GetLogicalChildCollection<Image>(ContentPanel);
-            foreach (var item in AllfCardF)
+            var AllCardBacks = GetLogicalChildCollection<Image>(ContentPanel);
+            foreach (var item in AllCardBacks)
             {
                 item.Height = GridsHeight;
                 item.Width = GridsWidth;
@@ -400,19 +400,19 @@ namespace TwinsLand
 
             }
 
-            var AllBacks = GetLogicalChildCollection<Image>(StackPanelBaloons);
+            var AllBalloons = GetLogicalChildCollection<Image>(StackPanelBaloons);
             // For example, (28 - 22) / 2 = 3 balloons at level 1.
             for (int i = 0; i < ((28 - count) / 2); i++)
             {
-                AllBacks[i].Visibility = System.Windows.Visibility.Visible;
-                blns.Add(AllBacks[i]);
+                AllBalloons[i].Visibility = System.Windows.Visibility.Visible;
+                blns.Add(AllBalloons[i]);
             }
         }
 
 
 
         /// <summary>
-        /// Only zeroed when the page is constructed, so DoItIForMe runs once per page instance.
+        /// Only zeroed when the page is constructed, so LayOutBoard runs once per page instance.
         /// </summary>
         private int count = 0;//collapsed image sayisi
         /// <summary>
@@ -545,8 +545,8 @@ namespace TwinsLand
             CurrGrid1 = (this.FindName("grid" + num)) as Grid;
             CurrName = "grid" + num;
 
-            VisualState gcp = (this.FindName("FlipCard" + num)) as VisualState;
-            gcp.Storyboard.Begin();
+            VisualState flipCard = (this.FindName("FlipCard" + num)) as VisualState;
+            flipCard.Storyboard.Begin();
         }
         /// <summary>
         /// Walks the visual tree depth-first, despite its name, and returns matches in tree order.
