@@ -327,9 +327,6 @@ namespace TwinsLand
                         break;
                     }
                 }
-                ImageBrush back = new ImageBrush();
-                back.ImageSource = new BitmapImage(new Uri("/Twinsland;component/ImagesForCards/" + theme + "/" + number + ".png", UriKind.Relative));
-                back.Stretch = Stretch.Fill;
                 Grid anotherGridni = FindName("grid" + anotherNum) as Grid;
                 anotherGridni.Background = front;
                 Thread.Sleep(1);
@@ -402,7 +399,7 @@ namespace TwinsLand
 
             var AllBalloons = GetLogicalChildCollection<Image>(StackPanelBaloons);
             // For example, (28 - 22) / 2 = 3 balloons at level 1.
-            for (int i = 0; i < ((28 - count) / 2); i++)
+            for (int i = 0; i < ((AllCardBacks.Count - count) / 2); i++)
             {
                 AllBalloons[i].Visibility = System.Windows.Visibility.Visible;
                 blns.Add(AllBalloons[i]);
@@ -566,12 +563,11 @@ namespace TwinsLand
                 var child = System.Windows.Media.VisualTreeHelper.GetChild(parent, i);
                 if (child == null)
                     continue;
-                var depObj = child as DependencyObject;
                 if (child is T)
                 {
                     logicalCollection.Add(child as T);
                 }
-                GetLogicalChildCollection(depObj, logicalCollection);
+                GetLogicalChildCollection(child, logicalCollection);
             }
         }
 
