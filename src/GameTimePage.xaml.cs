@@ -108,9 +108,8 @@ namespace TwinsLand
                 int r;
                 while (true)
                 {
-                    // Cell indexes are 0–27 and follow the tree order of the grids, so this
-                    // assumes exactly 28 card grids.
-                    r = rnd.Next(28);
+                    // Cell indexes follow the tree order of the grids.
+                    r = rnd.Next(Grids.Count);
                     if (!indexes.Contains(r))
                     {
                         indexes.Add(r);
@@ -126,7 +125,7 @@ namespace TwinsLand
 
                 while (true)
                 {
-                    r = rnd.Next(28);
+                    r = rnd.Next(Grids.Count);
                     if (!indexes.Contains(r))
                     {
                         indexes.Add(r);
@@ -161,12 +160,11 @@ namespace TwinsLand
                 var child = VisualTreeHelper.GetChild(parent, i);
                 if (child != null)
                 {
-                    DependencyObject depChild = child;
                     if (child is T)
                     {
                         logicalCollection.Add(child as T);
                     }
-                    GetLogicalChildCollection(depChild, logicalCollection);
+                    GetLogicalChildCollection(child, logicalCollection);
                 }
             }
         }
@@ -178,13 +176,9 @@ namespace TwinsLand
         {
             ContentPanel.IsHitTestVisible = false;
             Image img = sender as Image;
-            
-                    // Strips the 8-character "cardBack" prefix and keeps the card number. The
-                    // grid, the FlipCard state and the "grid<n>_" flip-back state all depend on
-                    // this naming.
-                    string name = img.Name.Substring(8);
-            
-                    
+            // Strips the 8-character "cardBack" prefix and keeps the card number. The grid, the
+            // FlipCard state and the "grid<n>_" flip-back state all depend on this naming.
+            string name = img.Name.Substring(8);
             if (currplayer == 1)CurrGrid1 = FindName("grid" + name) as Grid;
             else if (currplayer == 2)CurrGrid2 = FindName("grid" + name) as Grid;
 
@@ -263,26 +257,26 @@ namespace TwinsLand
                         // This is queued on the dispatcher, so the turn switch below happens
                         // before it runs. The Sleep blocks the UI thread for about a second while
                         // the two faces stay on screen.
-                        Dispatcher.BeginInvoke((Action)(() =>
+                        Dispatcher.BeginInvoke(() =>
                         {
                             ContentPanel.IsHitTestVisible = false;
                             Thread.Sleep(1000);
                             PreviousGrid1.Visibility = Visibility.Visible;
-                            Image _img = FindName("cardBack" + (PreviousGrid1.Name.Substring(4))) as Image;
+                            Image previmg = FindName("cardBack" + (PreviousGrid1.Name.Substring(4))) as Image;
 
                             CurrGrid1.Visibility = Visibility.Visible;
                             Image curimg = FindName("cardBack" + (CurrGrid1.Name.Substring(4))) as Image;
                             // Both faces and backs are reset here before the "_" storyboards run.
                             // Each of those storyboards hides its face grid, shows its back and
                             // rotates it from 90 to 0.
-                            _img.Visibility = Visibility.Collapsed;
+                            previmg.Visibility = Visibility.Collapsed;
                             curimg.Visibility = Visibility.Collapsed;
                             var fp = FindName(PrevName + "_") as VisualState;
                             fp.Storyboard.Begin();
 
                             var fp2 = FindName(CurrName + "_") as VisualState;
                             fp2.Storyboard.Begin();
-                        }));
+                        });
                         // A mismatch passes the turn to player 2. The highlight is updated when
                         // the flip-back storyboard completes.
                         currplayer = 2;
@@ -349,23 +343,23 @@ namespace TwinsLand
                     else
                     {
                         this.IsEnabled = false;
-                        Dispatcher.BeginInvoke((Action)(() =>
+                        Dispatcher.BeginInvoke(() =>
                         {
                             ContentPanel.IsHitTestVisible = false;
                             Thread.Sleep(1000);
                             PreviousGrid2.Visibility = Visibility.Visible;
-                            Image _img = FindName("cardBack" + (PreviousGrid2.Name.Substring(4))) as Image;
+                            Image previmg = FindName("cardBack" + (PreviousGrid2.Name.Substring(4))) as Image;
 
                             CurrGrid2.Visibility = Visibility.Visible;
                             Image curimg = FindName("cardBack" + (CurrGrid2.Name.Substring(4))) as Image;
-                            _img.Visibility = Visibility.Collapsed;
+                            previmg.Visibility = Visibility.Collapsed;
                             curimg.Visibility = Visibility.Collapsed;
                             var fp2 = FindName(PrevName + "_") as VisualState;
                             fp2.Storyboard.Begin();
 
                             var fp = FindName(CurrName + "_") as VisualState;
                             fp.Storyboard.Begin();
-                        }));
+                        });
                         // A mismatch passes the turn to player 1.
                         currplayer = 1;
                         this.IsEnabled = true;
