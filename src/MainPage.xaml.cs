@@ -28,7 +28,7 @@ namespace TwinsLand
                 // callback swaps them back.
                 img.Visibility = Visibility.Visible;
                 ContentPane.Visibility = Visibility.Collapsed;
-                Timer timer = new Timer(new TimerCallback(OnTimerDone));
+                Timer timer = new Timer(OnTimerDone);
                 // The timer fires once after 4500 ms. The Timeout.Infinite period means it never
                 // repeats.
                 timer.Change(4500, Timeout.Infinite);
@@ -85,10 +85,9 @@ namespace TwinsLand
         private void PhoneApplicationPage_OrientationChanged(object sender, Microsoft.Phone.Controls.OrientationChangedEventArgs e)
         {
             // Base handling runs for every orientation except LandscapeLeft.
-            if (!(e.Orientation == PageOrientation.LandscapeLeft))
+            if (e.Orientation != PageOrientation.LandscapeLeft)
             {
                 base.OnOrientationChanged(e);
-                return;
             }
         }
         /// <summary>
